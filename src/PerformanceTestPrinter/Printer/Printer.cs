@@ -12,16 +12,16 @@ namespace taldario.PDFCreatorServer.PerformanceTest.Printer
         private static void Main(string[] args)
         {
             var printer = new Printer();
-            printer.DoStuff(args);
+            printer.Run(args);
         }
 
         private readonly Logger _logger = LogManager.GetCurrentClassLogger();
 
-        private void DoStuff(string[] args)
+        private void Run(string[] args)
         {
             try
             {
-                PrintStuff(args);
+                PrintJobs(args);
             }
             catch (Exception e)
             {
@@ -32,7 +32,7 @@ namespace taldario.PDFCreatorServer.PerformanceTest.Printer
             _logger.Info("done printing");
         }
 
-        private void PrintStuff(string[] args)
+        private void PrintJobs(string[] args)
         {
             var parser = new CommandLineParser(args);
 
